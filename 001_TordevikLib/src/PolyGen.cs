@@ -269,7 +269,8 @@ namespace TordevikLib
         Südhalbkugel = 262144,
         Universal = 524288,
         MGRS = 1048576,
-        LokalKart = 2097152
+        LokalKart = 2097152,
+        Mask = 7
     }
 
     /// <summary>

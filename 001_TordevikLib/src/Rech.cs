@@ -67,12 +67,12 @@ namespace TordevikLib
             // testing single flag bits in a fixed order, so the first matching flag wins.
             switch (qpos.Typ & PosTyp.Mask)
             {
-                case PosTyp.geographisch:
+                case PosTyp.KartGeoz:
                     // The source steps run with rueckwaerts true, which turns source coordinates
                     // back into geographic or geocentric values.
                     delRech = new RechDel(new geoZent(ell, true).Rech);
                     break;
-                case PosTyp.Projekt:
+                case PosTyp.Projiziert:
                     if ((qpos.Typ & PosTyp.Transverse_Merca) == PosTyp.Transverse_Merca) delRech = new RechDel(new TMerc(ell, qpos.Parameter, true).Rech);
                     else if ((qpos.Typ & PosTyp.Cassini_Soldner) == PosTyp.Cassini_Soldner) delRech = new RechDel(new Cassini(ell, qpos.Parameter, true).Rech);
                     else if ((qpos.Typ & PosTyp.Krovak_occ) == PosTyp.Krovak_occ) delRech = new RechDel(new Krovak(ell, qpos.Parameter, true).Rech);
@@ -90,7 +90,7 @@ namespace TordevikLib
                     else if ((qpos.Typ & PosTyp.Polar_Stereogra) == PosTyp.Polar_Stereogra) delRech = new RechDel(new PolarStereo(ell, qpos.Parameter, true).Rech);
                     else if ((qpos.Typ & PosTyp.Swissgrid) == PosTyp.Swissgrid) delRech = new RechDel(new Swissgrid(ell, qpos.Parameter, true).Rech);
                     break;
-                case PosTyp.Transformier:
+                case PosTyp.Trans:
                     // For transformed positions the transformation is undone first and the
                     // underlying projection is then inverted; Parameter[8] holds the ID of that
                     // underlying position.
@@ -189,12 +189,12 @@ namespace TordevikLib
 
             switch (zpos.Typ & PosTyp.Mask)
             {
-                case PosTyp.geographisch:
+                case PosTyp.KartGeoz:
                     // With lokal set the point is already in geocentric form, so the geographic
                     // conversion is left out.
                     if (!lokal) delRech += new RechDel(new geoZent(zE, false).Rech);
                     break;
-                case PosTyp.Projekt:
+                case PosTyp.Projiziert:
                     if ((zpos.Typ & PosTyp.Transverse_Merca) == PosTyp.Transverse_Merca) delRech += new RechDel(new TMerc(zE, zpos.Parameter, false).Rech);
                     else if ((zpos.Typ & PosTyp.Cassini_Soldner) == PosTyp.Cassini_Soldner) delRech += new RechDel(new Cassini(zE, zpos.Parameter, false).Rech);
                     else if ((zpos.Typ & PosTyp.Krovak_occ) == PosTyp.Krovak_occ) delRech += new RechDel(new Krovak(zE, zpos.Parameter, false).Rech);
@@ -211,7 +211,7 @@ namespace TordevikLib
                     else if ((zpos.Typ & PosTyp.Polar_Stereogra) == PosTyp.Polar_Stereogra) delRech += new RechDel(new PolarStereo(zE, zpos.Parameter, false).Rech);
                     else if ((zpos.Typ & PosTyp.Swissgrid) == PosTyp.Swissgrid) delRech += new RechDel(new Swissgrid(zE, zpos.Parameter, false).Rech);
                     break;
-                case PosTyp.Transformier:
+                case PosTyp.Trans:
                     // The underlying projection is applied before Trans, the reverse of the source
                     // order.
                     position epos = Position.Get((Int32)zpos.Parameter[8]);

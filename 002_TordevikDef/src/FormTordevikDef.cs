@@ -1140,16 +1140,16 @@ namespace TordevikDef
                         g = (GeodEinheit)((int)Positionen[pos].Parameter[0] & 7680);
                         switch (g)
                         {
-                            case GeodEinheit.punkt:
+                            case GeodEinheit.Einheit:
                                 comboBoxTrenn.SelectedIndex = 1;
                                 break;
-                            case GeodEinheit.zwischen:
+                            case GeodEinheit.Zusammen:
                                 comboBoxTrenn.SelectedIndex = 2;
                                 break;
-                            case GeodEinheit.zusammen:
+                            case GeodEinheit.Doppelpkt:
                                 comboBoxTrenn.SelectedIndex = 3;
                                 break;
-                            case GeodEinheit.punktpunkt:
+                            case GeodEinheit.Slash:
                                 comboBoxTrenn.SelectedIndex = 4;
                                 break;
                             default:
@@ -1157,25 +1157,25 @@ namespace TordevikDef
                                 break;
 
                         }
-                        checkBoxWK.Checked = ((int)Positionen[pos].Parameter[0] & (int)GeodEinheit.NOSW) == (int)GeodEinheit.NOSW;
+                        checkBoxWK.Checked = ((int)Positionen[pos].Parameter[0] & (int)GeodEinheit.WertKenn) == (int)GeodEinheit.WertKenn;
                         textBoxNullmer.Text = Global.WinkelToString(Positionen[pos].Parameter[1], 5, 6400000, GeodEinheit.GradMinSek, false, true, false);
                         break;
                     case 2:
                         // Local systems are stored with both the Lokal and Projiziert bits, so
                         // they must be checked before the plain projected case.
-                        if (((int)Positionen[pos].Typ & (int)PosTyp.Lokal) == (int)PosTyp.Lokal)
+                        if (((int)Positionen[pos].Typ & (int)PosTyp.LokalKart) == (int)PosTyp.LokalKart)
                         {
                             tabControl2.SelectedIndex = 3;
-                            PosTyp ptmp = Positionen[pos].Typ & (PosTyp.Sdhzv | PosTyp.Sdhzh | PosTyp.Hdhzh);
+                            PosTyp ptmp = Positionen[pos].Typ & (PosTyp.SdHzV | PosTyp.SdHzh | PosTyp.HdHzh);
                             switch (ptmp)
                             {
-                                case PosTyp.Sdhzv:
+                                case PosTyp.SdHzV:
                                     comboBoxLokTyp.SelectedIndex = 1;
                                     break;
-                                case PosTyp.Sdhzh:
+                                case PosTyp.SdHzh:
                                     comboBoxLokTyp.SelectedIndex = 2;
                                     break;
-                                case PosTyp.Hdhzh:
+                                case PosTyp.HdHzh:
                                     comboBoxLokTyp.SelectedIndex = 3;
                                     break;
                                 default:
@@ -1203,7 +1203,7 @@ namespace TordevikDef
                                     case GeodEinheit.Gon:
                                         comboBoxLokWiEin.SelectedIndex = 4;
                                         break;
-                                    case GeodEinheit.mil:
+                                    case GeodEinheit.Mil:
                                         comboBoxLokWiEin.SelectedIndex = 5;
                                         break;
                                     case GeodEinheit.Kompass:
@@ -1228,36 +1228,36 @@ namespace TordevikDef
                             // Setting comboBoxProTyp here runs its handler, which rebuilds
                             // Prolabel and ProTextbox. It must happen before the loop below fills
                             // those boxes.
-                            switch (Positionen[pos].Typ & (PosTyp.projTverM | PosTyp.projCS | PosTyp.projLAEA | PosTyp.projKKS | PosTyp.projKKM | PosTyp.projLCC | PosTyp.projOSRO | PosTyp.projNP))
+                            switch (Positionen[pos].Typ & (PosTyp.Transverse_Merca | PosTyp.Cassini_Soldner | PosTyp.Lamb_Az_Equ_Area | PosTyp.Swissgrid | PosTyp.Krovak_occ | PosTyp.Lamb_Conf_Coni | PosTyp.Obliqu_Stereogra | PosTyp.Polar_Stereogra))
                             {
-                                case PosTyp.projTverM:
+                                case PosTyp.Transverse_Merca:
                                     comboBoxProTyp.SelectedIndex = 0;
                                     break;
-                                case PosTyp.projCS:
+                                case PosTyp.Cassini_Soldner:
                                     comboBoxProTyp.SelectedIndex = 1;
                                     break;
-                                case PosTyp.projLAEA:
+                                case PosTyp.Lamb_Az_Equ_Area:
                                     comboBoxProTyp.SelectedIndex = 2;
                                     break;
-                                case PosTyp.projKKS:
+                                case PosTyp.Swissgrid:
                                     comboBoxProTyp.SelectedIndex = 3;
                                     break;
-                                case PosTyp.projKKM:
+                                case PosTyp.Krovak_occ:
                                     comboBoxProTyp.SelectedIndex = 4;
                                     break;
-                                case PosTyp.projLCC:
+                                case PosTyp.Lamb_Conf_Coni:
                                     comboBoxProTyp.SelectedIndex = 5;
                                     break;
-                                case PosTyp.projOSRO:
+                                case PosTyp.Obliqu_Stereogra:
                                     comboBoxProTyp.SelectedIndex = 6;
                                     break;
-                                case PosTyp.projNP:
+                                case PosTyp.Polar_Stereogra:
                                     comboBoxProTyp.SelectedIndex = 7;
                                     break;
                             }
                             checkBoxMGRS.Checked = ((int)Positionen[pos].Typ & (int)PosTyp.MGRS) == (int)PosTyp.MGRS;
                             checkBoxUni.Checked = ((int)Positionen[pos].Typ & (int)PosTyp.Universal) == (int)PosTyp.Universal;
-                            checkBoxSued.Checked = ((int)Positionen[pos].Typ & (int)PosTyp.Süd) == (int)PosTyp.Süd;
+                            checkBoxSued.Checked = ((int)Positionen[pos].Typ & (int)PosTyp.Südhalbkugel) == (int)PosTyp.Südhalbkugel;
                             textBoxProEin.Text = Positionen[pos].Parameter[0].ToString(Global.nFEn);
                             // Parameter[0] is the unit, so parameter i goes to box i - 1. The
                             // label suffix decides the display: "GMS" is an angle, where NaN is
@@ -1285,10 +1285,10 @@ namespace TordevikDef
                         }
                         break;
                 }
-                checkBoxZone.Checked = ((int)Positionen[pos].Typ & (int)PosTyp.Zonen) == (int)PosTyp.Zonen;
-                checkBoxNoHoehe.Checked = ((int)Positionen[pos].Typ & (int)PosTyp.NoHe) == (int)PosTyp.NoHe;
-                checkBoxNoPos.Checked = ((int)Positionen[pos].Typ & (int)PosTyp.NoPo) == (int)PosTyp.NoPo;
-                checkBoxSwitch.Checked = ((int)Positionen[pos].Typ & (int)PosTyp.Switch) == (int)PosTyp.Switch;
+                checkBoxZone.Checked = ((int)Positionen[pos].Typ & (int)PosTyp.Zone) == (int)PosTyp.Zone;
+                checkBoxNoHoehe.Checked = ((int)Positionen[pos].Typ & (int)PosTyp.no_hZ) == (int)PosTyp.no_hZ;
+                checkBoxNoPos.Checked = ((int)Positionen[pos].Typ & (int)PosTyp.no_Pos) == (int)PosTyp.no_Pos;
+                checkBoxSwitch.Checked = ((int)Positionen[pos].Typ & (int)PosTyp.LNY_BEX) == (int)PosTyp.LNY_BEX;
                 checkBoxPosDeak.Checked = Positiondeakt[pos];
             }
         }
@@ -1329,13 +1329,13 @@ namespace TordevikDef
                 //pos Typ
                 pos.Typ = 0;
                 if (checkBoxNoHoehe.Checked)
-                    pos.Typ |= PosTyp.NoHe;
+                    pos.Typ |= PosTyp.no_hZ;
                 if (checkBoxNoPos.Checked)
-                    pos.Typ |= PosTyp.NoPo;
+                    pos.Typ |= PosTyp.no_Pos;
                 if (checkBoxSwitch.Checked)
-                    pos.Typ |= PosTyp.Switch;
+                    pos.Typ |= PosTyp.LNY_BEX;
                 if (checkBoxZone.Checked)
-                    pos.Typ |= PosTyp.Zonen;
+                    pos.Typ |= PosTyp.Zone;
                 //Bezeichnung
                 pos.Bezeichnungen = new string[4];
                 pos.Bezeichnungen[0] = textBoxBez1.Text.Trim();
@@ -1354,32 +1354,32 @@ namespace TordevikDef
                         tmp.Add(Global.Parse(textBoxGeozEin.Text));
                         break;
                     case 1:
-                        pos.Typ |= PosTyp.Geodätisch;
+                        pos.Typ |= PosTyp.Geodaet;
                         GeodEinheit temp = 0;
                         if (checkBoxWK.Checked)
-                            temp |= GeodEinheit.NOSW;
+                            temp |= GeodEinheit.WertKenn;
                         switch (comboBoxKenn.SelectedIndex)
                         {
                             case 1:
-                                temp |= GeodEinheit.minus;
+                                temp |= GeodEinheit.NOSW;
                                 break;
                             case 2:
-                                temp |= GeodEinheit.NoSw;
+                                temp |= GeodEinheit.NESW;
                                 break;
                         }
                         switch (comboBoxTrenn.SelectedIndex)
                         {
                             case 1:
-                                temp |= GeodEinheit.punkt;
+                                temp |= GeodEinheit.Einheit;
                                 break;
                             case 2:
-                                temp |= GeodEinheit.zwischen;
+                                temp |= GeodEinheit.Zusammen;
                                 break;
                             case 3:
-                                temp |= GeodEinheit.zusammen;
+                                temp |= GeodEinheit.Doppelpkt;
                                 break;
                             case 4:
-                                temp |= GeodEinheit.punktpunkt;
+                                temp |= GeodEinheit.Slash;
                                 break;
                         }
                         switch (comboBoxGeodEin.SelectedIndex)
@@ -1420,28 +1420,28 @@ namespace TordevikDef
                         switch (comboBoxProTyp.SelectedIndex)
                         {
                             case 0:
-                                pos.Typ |= PosTyp.projTverM;
+                                pos.Typ |= PosTyp.Transverse_Merca;
                                 break;
                             case 1:
-                                pos.Typ |= PosTyp.projCS;
+                                pos.Typ |= PosTyp.Cassini_Soldner;
                                 break;
                             case 2:
-                                pos.Typ |= PosTyp.projLAEA;
+                                pos.Typ |= PosTyp.Lamb_Az_Equ_Area;
                                 break;
                             case 3:
-                                pos.Typ |= PosTyp.projKKS;
+                                pos.Typ |= PosTyp.Swissgrid;
                                 break;
                             case 4:
-                                pos.Typ |= PosTyp.projKKM;
+                                pos.Typ |= PosTyp.Krovak_occ;
                                 break;
                             case 5:
-                                pos.Typ |= PosTyp.projLCC;
+                                pos.Typ |= PosTyp.Lamb_Conf_Coni;
                                 break;
                             case 6:
-                                pos.Typ |= PosTyp.projOSRO;
+                                pos.Typ |= PosTyp.Obliqu_Stereogra;
                                 break;
                             case 7:
-                                pos.Typ |= PosTyp.projNP;
+                                pos.Typ |= PosTyp.Polar_Stereogra;
                                 break;
                         }
                         if (checkBoxMGRS.Checked)
@@ -1449,7 +1449,7 @@ namespace TordevikDef
                         if (checkBoxUni.Checked)
                             pos.Typ |= PosTyp.Universal;
                         if (checkBoxSued.Checked)
-                            pos.Typ |= PosTyp.Süd;
+                            pos.Typ |= PosTyp.Südhalbkugel;
                         tmp.Add(Global.Parse(textBoxProEin.Text));
                         // Parameters are collected in label order after the unit. "x" in an angle
                         // field stores NaN. "gms" fields are converted from radians to degrees by
@@ -1477,20 +1477,20 @@ namespace TordevikDef
                     case 3:
                         // A local system is stored as Lokal | Projiziert and resets Typ, dropping
                         // the earlier checkbox flags.
-                        pos.Typ = PosTyp.Lokal | PosTyp.Projiziert;
+                        pos.Typ = PosTyp.LokalKart | PosTyp.Projiziert;
                         bool yhz = false;
                         switch (comboBoxLokTyp.SelectedIndex)
                         {
                             case 1:
-                                pos.Typ |= PosTyp.Sdhzv;
+                                pos.Typ |= PosTyp.SdHzV;
                                 yhz = true;
                                 break;
                             case 2:
-                                pos.Typ |= PosTyp.Sdhzh;
+                                pos.Typ |= PosTyp.SdHzh;
                                 yhz = true;
                                 break;
                             case 3:
-                                pos.Typ |= PosTyp.Hdhzh;
+                                pos.Typ |= PosTyp.HdHzh;
                                 yhz = true;
                                 break;
                         }
@@ -1514,7 +1514,7 @@ namespace TordevikDef
                                     g = GeodEinheit.Gon;
                                     break;
                                 case 5:
-                                    g = GeodEinheit.mil;
+                                    g = GeodEinheit.Mil;
                                     break;
                                 case 6:
                                     g = GeodEinheit.Kompass;
@@ -1739,7 +1739,7 @@ namespace TordevikDef
             }
             for (int i = 0; i < Positionen.Count; i++)
             {
-                if ((Positionen[i].Typ & PosTyp.lokal) == PosTyp.lokal && (int)Positionen[i].Parameter[8]==Positionen[j].ID)
+                if ((Positionen[i].Typ & PosTyp.Trans) == PosTyp.Trans && (int)Positionen[i].Parameter[8]==Positionen[j].ID)
                 {
                     MessageBox.Show("System kann nicht gelöscht werden wird in System " + Positionnamen[i] + " verwendet!");
                     return;

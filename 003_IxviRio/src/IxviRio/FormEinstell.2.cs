@@ -10,7 +10,7 @@ namespace IxviRio
 	/// Values go in through the constructor, are shown on Load, and are written back to the public
 	/// fields only when the dialog closes with OK.
 	/// </summary>
-	public class FormEinstell : Form
+	public partial class FormEinstell : Form
 	{
 		public string Comport;
 		public int Baudrate;
@@ -266,6 +266,7 @@ namespace IxviRio
     this.Name = "FormEinstell";
     this.Closing += new System.ComponentModel.CancelEventHandler(this.FormEinstell_Closing);
     this.Load += new System.EventHandler(this.FormEinstell_Load);
+    this.textBoxGeoidkorr.LostFocus += new System.EventHandler(this.textBoxGeoid_LostFocus);
     this.panel1.ResumeLayout(false);
     this.ResumeLayout(false);
 }

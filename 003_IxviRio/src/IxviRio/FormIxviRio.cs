@@ -1023,7 +1023,7 @@ namespace IxviRio
                             else
                             {
                                 labelEHPE.Text = "PDOP: " + TordevikLib.Global.ToString(GPS.PDOP, 1, 1, true);
-                                labelEVPE.Text = "VDOP: " + TordevikLib.Global.ToString(GPS.HDOP, 1, 1, true);
+                                labelEVPE.Text = "VDOP: " + TordevikLib.Global.ToString(GPS.VDOP, 1, 1, true);
                             }
                             labelBreite.Text = TordevikLib.Global.ToString(GPS.Breite, 7, 1, true);
                             labelLaenge.Text = TordevikLib.Global.ToString(GPS.Laenge, 7, 1, true);
@@ -1116,7 +1116,7 @@ namespace IxviRio
             {
                 // The Analyse mean comes from mittel; the other two views use mitk, so the two
                 // averages can differ.
-                feh = purech.Punkt(new double[] { mittel.Lm, mittel.Bm, mittel.hm }, ref ster, checkBoxOff.Checked,
+                feh = purech.Punkt(new double[] { mittel.Lm, mittel.Bm, mittel.hm }, out ster, checkBoxOff.Checked,
                 Nachkomma);
                 buttonMitRueck.Text = mittel.x.Count.ToString();
                 labelf50.Text = "50%: " + TordevikLib.Global.ToString(mittel.f50, 2, 1, true);
@@ -1128,12 +1128,12 @@ namespace IxviRio
             {
                 if (radioButtonAkt.Checked)
                 {
-                    feh = purech.Punkt(new double[] { GPS.Laenge * 0.017453292519943295, GPS.Breite * 0.017453292519943295, GPS.hoehe }, ref ster, checkBoxOff.Checked,
+                    feh = purech.Punkt(new double[] { GPS.Laenge * 0.017453292519943295, GPS.Breite * 0.017453292519943295, GPS.hoehe }, out ster, checkBoxOff.Checked,
                         Nachkomma);
                 }
                 else
                 {
-                    feh = purech.Punkt(new double[] { mitk.Lm, mitk.Bm, mitk.hm }, ref ster, checkBoxOff.Checked,
+                    feh = purech.Punkt(new double[] { mitk.Lm, mitk.Bm, mitk.hm }, out ster, checkBoxOff.Checked,
                         Nachkomma);
                 }
                 buttonMitRueck.Text = mitk.count.ToString();
