@@ -105,7 +105,8 @@ namespace IxviRio
 			{
 				int iCount = com.BytesToRead;
 				byte[] byRead = new byte[iCount];
-				com.Read(byRead, 0, iCount);
+				// Mono's Read waits for data when asked for 0 bytes, which would hide a silent receiver.
+				if (iCount > 0) com.Read(byRead, 0, iCount);
         if (NMEA)
         {
           strBuff += System.Text.Encoding.GetEncoding("ASCII").GetString(byRead, 0, iCount);
