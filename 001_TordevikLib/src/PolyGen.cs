@@ -454,7 +454,7 @@ namespace TordevikLib
     {
         public int ID; // ID of Datum
         public int Ellipsoid; // ID of Ellipsoid
-        public float[] bereich; // west,ost,süd,nord
+        public float[] bereich; // nord,ost,süd,west
         public double dx; // Translation (m)
         public double dy; // Translation (m)
         public double dz; // Translation (m)
@@ -482,7 +482,7 @@ namespace TordevikLib
         public int ID;
         public PosTyp Typ;
         public String[] Bezeichnungen;
-        public float[] bereich; // west,ost,süd,nord
+        public float[] bereich; // nord,ost,süd,west
         public int Datum;
         public double[] Parameter;
     }
