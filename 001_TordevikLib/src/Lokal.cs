@@ -18,6 +18,7 @@ namespace TordevikLib
 				GeodEinheit weinheit, string dat)
 			{
 				position pos_Paras = default(position);
+				pos_Paras.bereich = new float[4];
 				pos_Paras.Datum = Datum.Get(dat).ID;
 				var d = Datum.Get(pos_Paras.Datum);
 				var e = Ellipsoid.Get(d.Ellipsoid);

@@ -371,8 +371,8 @@ namespace TordevikLib
                 dR = x[i] * x[i] + y[i] * y[i];
                 laenge.Add((float)Math.Sqrt(dR));
 
-                sum2d += laenge[i];
-                sum3d += Math.Sqrt(dR + z[i] * z[i]);
+                sum2d += dR;
+                sum3d += dR + z[i] * z[i];
                 if (laenge[i] > maxl)
                 {
                     maxl = laenge[i];
