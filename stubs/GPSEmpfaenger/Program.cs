@@ -55,22 +55,30 @@ namespace GPSEmpfaenger
             }
             Random zufall = new Random();
             DateTime ende = DateTime.UtcNow.AddSeconds(dauer);
-            using (FileStream port = new FileStream(args[0], FileMode.Open, FileAccess.Write))
+            FileStream port = new FileStream(args[0], FileMode.Open, FileAccess.Write);
+            while (dauer <= 0 || DateTime.UtcNow < ende)
             {
-                while (dauer <= 0 || DateTime.UtcNow < ende)
+                // Normal scatter (Box-Muller) in metres north, east and up.
+                double n = Normal(zufall) * streuung, e = Normal(zufall) * streuung, u = Normal(zufall) * streuung * 1.5;
+                double b = breite + n / 111320.0;
+                double l = laenge + e / (111320.0 * Math.Cos(breite * Math.PI / 180));
+                double h = hoehe + u;
+                DateTime t = DateTime.UtcNow;
+                byte[] daten = nmea ? Nmea(t, b, l, h, geoid, fahrt, kurs, kaputt) : Sirf(t, b, l, h, geoid, fahrt, kurs, kaputt);
+                try
                 {
-                    // Normal scatter (Box-Muller) in metres north, east and up.
-                    double n = Normal(zufall) * streuung, e = Normal(zufall) * streuung, u = Normal(zufall) * streuung * 1.5;
-                    double b = breite + n / 111320.0;
-                    double l = laenge + e / (111320.0 * Math.Cos(breite * Math.PI / 180));
-                    double h = hoehe + u;
-                    DateTime t = DateTime.UtcNow;
-                    byte[] daten = nmea ? Nmea(t, b, l, h, geoid, fahrt, kurs, kaputt) : Sirf(t, b, l, h, geoid, fahrt, kurs, kaputt);
                     port.Write(daten, 0, daten.Length);
                     port.Flush();
-                    Thread.Sleep(1000);
                 }
+                catch (IOException)
+                {
+                    // socat has ended, and with it the line; the stream cannot be flushed any more.
+                    GC.SuppressFinalize(port);
+                    return 0;
+                }
+                Thread.Sleep(1000);
             }
+            port.Close();
             return 0;
         }
 
