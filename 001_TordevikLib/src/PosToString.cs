@@ -105,8 +105,8 @@ namespace TordevikLib
 
         /// <summary>
         /// MGRS from a UTM easting/northing with the zone "32U" that TMerc wrote, or from a UPS
-        /// point (Polar_Stereogra; the hemisphere from Südhalbkugel). The digits (stellen for each
-        /// coordinate) are cut, not rounded.
+        /// point with the zone letter A, B, Y or Z that PolarStereo wrote. The digits (stellen for
+        /// each coordinate) are cut, not rounded.
         /// </summary>
         void MGRS(double e, double n, bool nopos, int stellen, string[] aus, out string a, out string b)
         {
@@ -115,9 +115,8 @@ namespace TordevikLib
             int sp = (int)Math.Floor(e / 100000.0), ze = (int)Math.Floor(n / 100000.0);
             if ((pos.Typ & PosTyp.Polar_Stereogra) == PosTyp.Polar_Stereogra)
             {
-                bool sued = (pos.Typ & PosTyp.Südhalbkugel) == PosTyp.Südhalbkugel;
-                int u = (sued ? 0 : 2) + (e < 2000000.0 ? 0 : 1);
-                gz = "ABYZ".Substring(u, 1) + PosParse.upsSpalten[u][sp - PosParse.upsOst[u]] + bs[ze - (sued ? 8 : 13)];
+                int u = "ABYZ".IndexOf(aus[0]);
+                gz = aus[0] + PosParse.upsSpalten[u][sp - PosParse.upsOst[u]] + bs[ze - (u < 2 ? 8 : 13)];
             }
             else
             {

@@ -74,6 +74,25 @@ namespace TordevikTests
         }
 
         [Fact]
+        public void UpsMgrs()
+        {
+            // UPS as TordevikDef stores PolarStereo: unit, standard parallel ±81°06'52.3", lon0, FE, FN.
+            double phiF = (81 + 6 / 60.0 + 52.3 / 3600) * Math.PI / 180;
+            PosTyp typ = PosTyp.Projiziert | PosTyp.Polar_Stereogra | Utm | PosTyp.MGRS | PosTyp.no_Pos;
+            position grad = Geod(GeodEinheit.Grad), nord = new position { Typ = typ, Datum = 0, Parameter = new[] { 1, phiF, 0, 2000000, 2000000 } };
+            position sued = new position { Typ = typ | PosTyp.Südhalbkugel, Datum = 0, Parameter = new[] { 1, -phiF, 0, 2000000, 2000000 } };
+            // 89° N on Greenwich: zone Z, column A (2000 km), row F (1800 km, rows from 1300 km).
+            string[] d = Punkt(grad, nord, -1, "", "0", "89", "0");
+            Assert.StartsWith("ZAF00000", d[0]);
+            Nahe(new[] { 0, 89.0 }, Punkt(nord, grad, 8, d[0], "", "", "0"), 1e-5);
+            // 89° S 10° W: zone A, column Z (1900 km, columns from 800 km), row P (2100 km).
+            // Two decimals give seven digits each.
+            d = Punkt(grad, sued, 2, "", "-10", "-89", "0");
+            Assert.Matches("^AZP[0-9]{14}$", d[0]);
+            Nahe(new[] { -10, -89.0 }, Punkt(sued, grad, 8, d[0], "", "", "0"), 1e-5);
+        }
+
+        [Fact]
         public void GeorefReference()
         {
             position grad = Geod(GeodEinheit.Grad), georef = Geod(GeodEinheit.Georef, PosTyp.no_Pos);
