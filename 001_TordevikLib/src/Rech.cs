@@ -240,7 +240,7 @@ namespace TordevikLib
         /// </summary>
         /// <param name="Daten">Der einzublendende Punkt ab Pos zwei, im ersten Element werden die nutzlosen Zonenangaben zurückgegeben. Das ganze Array hat fünf Elemente.</param>
         /// <param name="offset">Offset einarbeiten.</param>
-        /// <param name="nachkomma">Genauigkeit von den Sekungen. 0 für Standard. </param>
+        /// <param name="nachkomma">Genauigkeit von den Sekungen. -1 für Standard. </param>
         public string Punkt(ref string[] Daten, bool offset, int nachkomma)
         {
             // Offset is set or cleared on each call because steuer keeps its value between calls
@@ -266,7 +266,7 @@ namespace TordevikLib
         /// <param name="Daten">Der Zielpunkt, das Array besteht aus fünf Elementen. Sollte die Zielposition überirdische Höhen haben, würde
         /// die Höhe im Element [eins] stehen.</param>
         /// <param name="offset">Offset einarbeiten.</param>
-        /// <param name="nachkomma">Genauigkeit von den Sekungen. 0 für Standard.</param>
+        /// <param name="nachkomma">Genauigkeit von den Sekungen. -1 für Standard.</param>
         public string Punkt(double[] input, out string[] Daten, bool offset, int nachkomma)
         {
             // Numeric input has no zone text, so an empty builder is used as the source zone.
@@ -290,7 +290,7 @@ namespace TordevikLib
         /// <param name="output">Der Zielpunkt, im ersten Element werden die nutzlosen Zonenangaben zurückgegeben.
         /// Während die Höheninformationen im dritten Element zurückgegeben werden.</param>
         /// <param name="offset">Offset einarbeiten.</param>
-        /// <param name="nachkomma">Genauigkeit von den Sekungen. 0 für Standard.</param>
+        /// <param name="nachkomma">Genauigkeit von den Sekungen. -1 für Standard.</param>
         public string Punkt(string[] Daten, out double[] output, bool offset, int nachkomma)
         {
             if (offset) steuer |= Steuerung.Offset;
@@ -313,7 +313,7 @@ namespace TordevikLib
         /// Der Zielpunkt wird hierrüber zurückgegeben, im ersten Element stehen nutzlose Zoneninformationen.
         /// Sowie im dritten Element die Höheninformationen.</param>
         /// <param name="offset">Offset einarbeiten.</param>
-        /// <param name="nachkomma">Genauigkeit von den Sekungen. 0 für Standard.</param>
+        /// <param name="nachkomma">Genauigkeit von den Sekungen. -1 für Standard.</param>
         public string Punkt(ref double[] input, bool offset, int nachkomma)
         {
             // Same as the other numeric overload, but no string output is made, so it also works
