@@ -31,6 +31,7 @@ namespace IxviRio
 		private ComboBox comboBoxBaud;
 		private CheckBox checkBoxAutoTimeSet;
 		private Button buttonCancel;
+		private Button buttonOK;
 		private NumericUpDown numericUpDownTimeout;
 		private Label label3;
 		private Label label4;
@@ -66,6 +67,7 @@ namespace IxviRio
     this.comboBoxBaud = new System.Windows.Forms.ComboBox();
     this.checkBoxAutoTimeSet = new System.Windows.Forms.CheckBox();
     this.buttonCancel = new System.Windows.Forms.Button();
+    this.buttonOK = new System.Windows.Forms.Button();
     this.numericUpDownTimeout = new System.Windows.Forms.NumericUpDown();
     this.label3 = new System.Windows.Forms.Label();
     this.label4 = new System.Windows.Forms.Label();
@@ -132,6 +134,12 @@ namespace IxviRio
     this.buttonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
     res.ApplyResources(this.buttonCancel, "buttonCancel");
     this.buttonCancel.Name = "buttonCancel";
+    // 
+    // buttonOK
+    // 
+    this.buttonOK.DialogResult = System.Windows.Forms.DialogResult.OK;
+    res.ApplyResources(this.buttonOK, "buttonOK");
+    this.buttonOK.Name = "buttonOK";
     // 
     // numericUpDownTimeout
     // 
@@ -257,6 +265,7 @@ namespace IxviRio
     this.Controls.Add(this.label3);
     this.Controls.Add(this.numericUpDownTimeout);
     this.Controls.Add(this.buttonCancel);
+    this.Controls.Add(this.buttonOK);
     this.Controls.Add(this.checkBoxAutoTimeSet);
     this.Controls.Add(this.comboBoxBaud);
     this.Controls.Add(this.label2);
