@@ -518,7 +518,8 @@ namespace TordevikDef
                 menuItemaus.Enabled = false;
                 menuItemKop.Enabled = false;
             }
-            if (Clipboard.GetDataObject().GetDataPresent(DataFormats.Text))
+            // Mono's GetDataObject gives null for an empty clipboard; ContainsText does not throw.
+            if (Clipboard.ContainsText())
                 menuItemeinf.Enabled = true;
             else
                 menuItemeinf.Enabled = false;
@@ -1113,8 +1114,8 @@ namespace TordevikDef
                         tabControl2.SelectedIndex = 1;
                         GeodEinheit g;
                         // For geodetic systems, Parameter[0] holds the format flags as a number.
-                        // Bits & 31 give the unit, bits & 7680 give the separator, and the NOSW
-                        // bit is tested on its own.
+                        // Bits & 31 give the unit, bits & 7680 give the separator, the NOSW and
+                        // NESW bits the sign, and the WertKenn bit is tested on its own.
                         g = (GeodEinheit)((int)Positionen[pos].Parameter[0] & 31);
                         switch (g)
                         {
@@ -1158,6 +1159,7 @@ namespace TordevikDef
 
                         }
                         checkBoxWK.Checked = ((int)Positionen[pos].Parameter[0] & (int)GeodEinheit.WertKenn) == (int)GeodEinheit.WertKenn;
+                        comboBoxKenn.SelectedIndex = ((int)Positionen[pos].Parameter[0] & (int)GeodEinheit.NOSW) != 0 ? 1 : ((int)Positionen[pos].Parameter[0] & (int)GeodEinheit.NESW) != 0 ? 2 : 0;
                         textBoxNullmer.Text = Global.WinkelToString(Positionen[pos].Parameter[1], 5, 6400000, GeodEinheit.GradMinSek, false, true, false);
                         break;
                     case 2:
