@@ -822,7 +822,7 @@ namespace TordevikDef
             this.checkBoxUni.Size = new System.Drawing.Size(156, 40);
             this.checkBoxUni.TabIndex = 30;
             this.checkBoxUni.Text = "Universal";
-            this.checkBoxUni.CheckStateChanged += new System.EventHandler(this.checkBoxUni_CheckStateChanged);
+            this.checkBoxUni.CheckedChanged += new System.EventHandler(this.checkBoxUni_CheckStateChanged);
             // 
             // checkBoxMGRS
             // 
@@ -831,7 +831,7 @@ namespace TordevikDef
             this.checkBoxMGRS.Size = new System.Drawing.Size(127, 40);
             this.checkBoxMGRS.TabIndex = 29;
             this.checkBoxMGRS.Text = "MGRS";
-            this.checkBoxMGRS.CheckStateChanged += new System.EventHandler(this.checkBoxMGRS_CheckStateChanged);
+            this.checkBoxMGRS.CheckedChanged += new System.EventHandler(this.checkBoxMGRS_CheckStateChanged);
             // 
             // comboBoxProTyp
             // 
@@ -1081,7 +1081,7 @@ namespace TordevikDef
             this.checkBoxZone.Size = new System.Drawing.Size(113, 40);
             this.checkBoxZone.TabIndex = 44;
             this.checkBoxZone.Text = "Zone";
-            this.checkBoxZone.CheckStateChanged += new System.EventHandler(this.checkBoxZone_CheckStateChanged);
+            this.checkBoxZone.CheckedChanged += new System.EventHandler(this.checkBoxZone_CheckStateChanged);
             // 
             // label17
             // 
@@ -1109,7 +1109,7 @@ namespace TordevikDef
             this.checkBoxNoPos.Size = new System.Drawing.Size(208, 40);
             this.checkBoxNoPos.TabIndex = 45;
             this.checkBoxNoPos.Text = "Keine Position";
-            this.checkBoxNoPos.CheckStateChanged += new System.EventHandler(this.checkBoxNoPos_CheckStateChanged);
+            this.checkBoxNoPos.CheckedChanged += new System.EventHandler(this.checkBoxNoPos_CheckStateChanged);
             // 
             // textBoxPosBerO
             // 
@@ -1149,7 +1149,7 @@ namespace TordevikDef
             this.checkBoxNoHoehe.Size = new System.Drawing.Size(183, 40);
             this.checkBoxNoHoehe.TabIndex = 46;
             this.checkBoxNoHoehe.Text = "Keine Höhe";
-            this.checkBoxNoHoehe.CheckStateChanged += new System.EventHandler(this.checkBoxNoHoehe_CheckStateChanged);
+            this.checkBoxNoHoehe.CheckedChanged += new System.EventHandler(this.checkBoxNoHoehe_CheckStateChanged);
             // 
             // textBoxPosBerN
             // 
