@@ -1267,7 +1267,7 @@ namespace TordevikDef
                             // for display.
                             for (int i = 1; i < Positionen[pos].Parameter.Length; i++)
                             {
-                                if (Prolabel[i - 1].Text.EndsWith("GMS"))
+                                if (Prolabel[i - 1].Text.EndsWith("GMS") && !Prolabel[i - 1].Text.EndsWith("(GMS)"))
                                 {
                                     if (double.IsNaN(Positionen[pos].Parameter[i]))
                                         ProTextbox[i - 1].Text = "x";
@@ -1458,7 +1458,7 @@ namespace TordevikDef
                         // dividing by π/180.
                         for (int i = 0; i < Prolabel.Count; i++)
                         {
-                            if (Prolabel[i].Text.EndsWith("GMS"))
+                            if (Prolabel[i].Text.EndsWith("GMS") && !Prolabel[i].Text.EndsWith("(GMS)"))
                             {
                                 if (ProTextbox[i].Text.Trim() == "x")
                                     tmp.Add(double.NaN);

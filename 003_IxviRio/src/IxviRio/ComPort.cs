@@ -210,9 +210,9 @@ namespace IxviRio
 				iCreateCS += t;
 			}
 			int iCS;
-			// The checksum is the sum of the payload bytes kept to 16 bits, compared with the two
+			// The checksum is the sum of the payload bytes kept to 15 bits, compared with the two
 			// big-endian bytes after the payload.
-			iCreateCS &= 0xffff;
+			iCreateCS &= 0x7fff;
 			iCS = (bytSirf[iStart + iLen] << 8) + bytSirf[iStart + iLen + 1];
 			if (iCreateCS == iCS)
 			{					
