@@ -1280,7 +1280,7 @@ namespace TordevikDef
             // FormTordevikDef
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(192F, 192F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.AutoScroll = true;
             this.ClientSize = new System.Drawing.Size(480, 536);
             this.Controls.Add(this.tabControl1);

@@ -1073,7 +1073,7 @@ namespace TordevikDef
         }
         /// <summary>
         /// Fills the system form from a stored record. Typ &amp; 7 selects the tab: 0 geocentric, 1
-        /// geodetic, 2 projected or local.
+        /// geodetic, 2 projected or local, 4 Trans.
         /// </summary>
         private void comboBoxPos_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -1267,7 +1267,7 @@ namespace TordevikDef
                             // for display.
                             for (int i = 1; i < Positionen[pos].Parameter.Length; i++)
                             {
-                                if (Prolabel[i - 1].Text.EndsWith("GMS") && !Prolabel[i - 1].Text.EndsWith("(GMS)"))
+                                if (Prolabel[i - 1].Text.EndsWith("GMS"))
                                 {
                                     if (double.IsNaN(Positionen[pos].Parameter[i]))
                                         ProTextbox[i - 1].Text = "x";
@@ -1285,6 +1285,9 @@ namespace TordevikDef
                                     ProTextbox[i - 1].Text = Positionen[pos].Parameter[i].ToString(Global.nFEn);
                             }
                         }
+                        break;
+                    case 4:
+                        tabControl2.SelectedIndex = 4;
                         break;
                 }
                 checkBoxZone.Checked = ((int)Positionen[pos].Typ & (int)PosTyp.Zone) == (int)PosTyp.Zone;
@@ -1458,7 +1461,7 @@ namespace TordevikDef
                         // dividing by π/180.
                         for (int i = 0; i < Prolabel.Count; i++)
                         {
-                            if (Prolabel[i].Text.EndsWith("GMS") && !Prolabel[i].Text.EndsWith("(GMS)"))
+                            if (Prolabel[i].Text.EndsWith("GMS"))
                             {
                                 if (ProTextbox[i].Text.Trim() == "x")
                                     tmp.Add(double.NaN);

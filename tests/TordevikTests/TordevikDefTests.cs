@@ -52,6 +52,8 @@ namespace TordevikTests
         [Fact]
         public void ProjiziertesSystemGespeichertUndWiederGezeigt()
         {
+            Assert.True(new Trans.Def(new[] { "", "100", "200", "10" }, new[] { "150", "180", "12" }, "Grad", 0, GeodEinheit.Rad, false).Save("Trans"));
+            position trans = Position.Get("Trans");
             Oeffnen();
             C<TabControl>("tabControl1").SelectedIndex = 2;
             C<TabControl>("tabControl2").SelectedIndex = 2;
@@ -89,6 +91,17 @@ namespace TordevikTests
             Assert.Equal(0, Global.WinkelParse(boxen[0].Text, GeodEinheit.GradMinSek), 9);
             Assert.Equal(-177 * Math.PI / 180, Global.WinkelParse(boxen[5].Text, GeodEinheit.GradMinSek), 9);
             Assert.Equal(84 * Math.PI / 180, Global.WinkelParse(C<TextBox>("textBoxPosBerN").Text, GeodEinheit.GradMinSek), 6);
+
+            // A Trans system shows the Trans tab, where Speichern keeps its record as it is.
+            pos.SelectedIndex = pos.Items.IndexOf("Trans");
+            Assert.Equal(4, C<TabControl>("tabControl2").SelectedIndex);
+            Assert.False(C<TextBox>("textBoxPosName").Enabled || C<ComboBox>("comboBoxPosDat").Enabled || C<TextBox>("textBoxPosBerN").Enabled);
+            C<Button>("buttonPosSpei").PerformClick();
+            Assert.Equal("System erneuert", meldungen.Last());
+            p = Position.Get("Trans");
+            Assert.Equal(trans.Typ, p.Typ);
+            Assert.Equal(trans.Datum, p.Datum);
+            Assert.Equal(trans.Parameter, p.Parameter);
         }
 
         [Fact]

@@ -249,7 +249,7 @@ namespace IxviRio
     // FormEinstell
     // 
     this.AutoScaleDimensions = new System.Drawing.SizeF(192F, 192F);
-    this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
+    this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
     res.ApplyResources(this, "$this");
     this.Controls.Add(this.label8);
     this.Controls.Add(this.numericUpDownSat);

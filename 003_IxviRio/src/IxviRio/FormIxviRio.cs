@@ -675,7 +675,7 @@ namespace IxviRio
             // FormIxviRio
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(192F, 192F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.AutoScroll = true;
             this.ClientSize = new System.Drawing.Size(480, 536);
             this.Controls.Add(this.tabControlIxviRio);
