@@ -176,9 +176,10 @@ namespace TordevikLib
                     // matching the QuellS case of the inverse.
                     if (Steuerung.ZielU == (steuer & Steuerung.ZielU) && breite < 0) y_o = 10000000;
                     dlon = laenge - lon_o;
-                    // Only values above +π are wrapped. This keeps a point just across the
-                    // antimeridian near a central meridian of 180°.
+                    // Values beyond ±π are wrapped. This keeps a point just across the
+                    // antimeridian near a central meridian of ±180°.
                     if (dlon > 3.141592653589793) dlon -= (2.0 * 3.141592653589793);
+                    else if (dlon < -3.141592653589793) dlon += (2.0 * 3.141592653589793);
                     // Tiny longitude differences are set to exactly zero, so a point on the
                     // central meridian gets exactly the false easting.
                     if (Math.Abs(dlon) < 0.0000000002) dlon = 0;
@@ -339,9 +340,9 @@ namespace TordevikLib
                 timeL.RemoveAt(maxfehlerindex);
             }
             LL.Add(L); BL.Add(B); hL.Add(h);
-            // The time stamp is built from day of month, hour, minute and second only. color
-            // therefore holds each fix's age in seconds relative to the newest one.
-            TimeSpan ts = new TimeSpan(DateTime.Now.Day, DateTime.Now.Hour, DateTime.Now.Minute, DateTime.Now.Second);
+            // The time stamp is the full clock time, so color holds each fix's age in seconds
+            // relative to the newest one, also across the end of a month.
+            TimeSpan ts = new TimeSpan(DateTime.Now.Ticks);
             timeL.Add(ts);
 
             int count = LL.Count;
@@ -380,9 +381,9 @@ namespace TordevikLib
                 }
                 if (color[i] > maxt) maxt = color[i];
             }
-            // This divides by count - 1, so a single fix divides by zero.
-            s2d = (float)Math.Sqrt(sum2d / (int)(count - 1));
-            s3d = (float)Math.Sqrt(sum3d / (int)(count - 1));
+            // This divides by count - 1; a single fix has no spread yet.
+            s2d = count > 1 ? (float)Math.Sqrt(sum2d / (int)(count - 1)) : 0;
+            s3d = count > 1 ? (float)Math.Sqrt(sum3d / (int)(count - 1)) : 0;
             laenge.Sort();
             // These are percentiles over the sorted horizontal distances, averaging two neighbours
             // when the index falls between them. With count 4, w = 1 and w1 = 2, so f50 is the

@@ -56,11 +56,10 @@ namespace TordevikLib
 
                             List<Double> Paras = new List<Double>();
 
-                            // The do-while reads at least one parameter, so a record with no
-                            // parameters would read into the next record.
-                            do
+                            // Parameters are read up to the end of the record; a record may
+                            // have none.
+                            while (fs.Position < max)
                                 Paras.Add(binReader.ReadDouble());
-                            while (fs.Position < max);
 
                             pos.Parameter = Paras.ToArray();
                             return pos;
@@ -108,9 +107,8 @@ namespace TordevikLib
 
                             List<Double> Paras = new List<Double>();
 
-                            do
+                            while (fs.Position < max)
                                 Paras.Add(binReader.ReadDouble());
-                            while (fs.Position < max);
 
                             pos.Parameter = Paras.ToArray();
                             return pos;
@@ -175,10 +173,14 @@ namespace TordevikLib
             {
                 name = name.Trim();
 
-                // Duplicate names go through the catch and return false. Only names not hidden
-                // count, and if reading fails the list is just the error text.
-                if (Array.IndexOf<String>(GetNames(), name) != -1)
+                // Duplicate names and missing descriptions go through the catch and return false
+                // before anything is written. Only names not hidden count, and if reading fails
+                // the list is just the error text.
+                if (Array.IndexOf<String>(GetNames(), name) != -1 || Array.IndexOf<String>(posit.Bezeichnungen, null) != -1)
                     throw new Exception();
+                // Fixed body size: type 4, datum 4, four singles 16, plus 8 bytes for each
+                // parameter. Example: 5 parameters give 4+4+16+40 = 64 before the names.
+                Int32 max = 4 + 4 + 4 * 4 + 8 * posit.Parameter.Length;
 
                 using (FileStream fs = new FileStream(datei, FileMode.Append, FileAccess.Write))
                 {
@@ -189,10 +191,6 @@ namespace TordevikLib
                     // The ID is the string hash code. It is not checked to be unique, and in .NET
                     // Framework it depends on the runtime.
                     binWriter.Write(name.GetHashCode());
-                    // Fixed body size: type 4, datum 4, four singles 16, plus 8 bytes for each
-                    // parameter. Example: 5 parameters give 4+4+16+40 = 64 before the names.
-                    Int32 max = 4 + 4 + 4 * 4 + 8 * posit.Parameter.Length;
-
                     Int64 len = fs.Position;
 
                     // Each name is written once only to measure its encoded length, then the

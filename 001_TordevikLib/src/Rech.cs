@@ -150,18 +150,17 @@ namespace TordevikLib
                     delRech += new RechDel(new DatumTrans(qD, false).Rech);
 
                 // Each datum names one ZielDatum it can be shifted to. The path goes up from the
-                // source through ZielDatum links until it meets the target or the target's
-                // ZielDatum.
+                // source through ZielDatum links until it meets the target, the target's
+                // ZielDatum or the root, a datum whose link points to itself.
                 if (qD.ZielDatum != zpos.Datum)
                 {
-                    // Both datums share a ZielDatum, so the inverse shift of the target (true) is
-                    // applied after the source shift.
-                    if (zD.ZielDatum == qD.ZielDatum) delRech += new RechDel(new DatumTrans(zD, true).Rech);
+                    // Both datums share a ZielDatum, or the target's leads to the source, so the
+                    // inverse shift of the target (true) follows.
+                    if (zD.ZielDatum == qD.ZielDatum || zD.ZielDatum == qpos.Datum) delRech += new RechDel(new DatumTrans(zD, true).Rech);
                     else
                     {
-                        // Walks up the chain of ZielDatum links. It only ends when a link reaches
-                        // the target or the target's ZielDatum; a chain that meets neither keeps
-                        // looping.
+                        // Walks up the chain of ZielDatum links. It ends when a link reaches the
+                        // target or the target's ZielDatum, or at the root.
                         while (true)
                         {
                             datum qD2 = Datum.Get(qD.ZielDatum);
@@ -170,6 +169,16 @@ namespace TordevikLib
                             if (qD2.ZielDatum == zD.ZielDatum)
                             {
                                 delRech += new RechDel(new DatumTrans(zD, true).Rech);
+                                break;
+                            }
+                            if (qD2.ZielDatum == qD2.ID)
+                            {
+                                // From the root the path goes down to the target through the
+                                // inverse shifts of the target's links, the root's child first.
+                                RechDel ab = null;
+                                for (datum zD2 = zD; zD2.ZielDatum != zD2.ID; zD2 = Datum.Get(zD2.ZielDatum))
+                                    ab = new RechDel(new DatumTrans(zD2, true).Rech) + ab;
+                                delRech += ab;
                                 break;
                             }
                             qD = qD2;

@@ -88,7 +88,7 @@ namespace TordevikLib
 					Bpos = 1;
 					if (!lokal)
 					{
-						p.Typ |= PosTyp.LNY_BEX;
+						posit.Typ |= PosTyp.LNY_BEX;
 					}
 				}
 				// A polar source system makes source rows parse as polar triples in the unit
@@ -110,7 +110,7 @@ namespace TordevikLib
 				}
 				if (((p.Typ & PosTyp.no_hZ) == PosTyp.no_hZ) & !lokal)
 				{
-					p.Typ |= PosTyp.no_hZ;
+					posit.Typ |= PosTyp.no_hZ;
 				}
 				// The area is copied from the source system, not computed from the control points.
 				posit.bereich = p.bereich;
@@ -387,9 +387,9 @@ namespace TordevikLib
 				if (this.rueckwaerts = rueckwaerts)
 				{
 					Parameter = new double[7];
-					Parameter[0] = -(p[2] * p[0]) + p[3] * p[1];
-					Parameter[1] = -(p[5] * p[0]) - p[4] * p[1];
-					// All four inverse terms divide by P2*P4 + P3*P5, the determinant of the
+					Parameter[0] = -(p[4] * p[0] + p[3] * p[1]) / (p[2] * p[4] + p[3] * p[5]);
+					Parameter[1] = (p[5] * p[0] - p[2] * p[1]) / (p[2] * p[4] + p[3] * p[5]);
+					// All six inverse terms divide by P2*P4 + P3*P5, the determinant of the
 					// linear part; when it is zero the results become infinite or NaN without an
 					// exception.
 					Parameter[2] = p[4] / (p[2] * p[4] + p[3] * p[5]);

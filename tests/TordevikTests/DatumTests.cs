@@ -12,11 +12,11 @@ namespace TordevikTests
         /// <summary>
         /// Appends a datum record in the layout TordevikDef's DatumsSetAll writes.
         /// </summary>
-        static void DatumAnhaengen(string name, int id, double dz, double rz, double m)
+        static void DatumAnhaengen(string name, int id, double dz, double rz, double m, int ziel = 0)
         {
             using (BinaryWriter bw = new BinaryWriter(new FileStream(Datum.datei, FileMode.Append)))
             {
-                bw.Write(false); bw.Write(name); bw.Write(id); bw.Write(0); bw.Write(0);
+                bw.Write(false); bw.Write(name); bw.Write(id); bw.Write(0); bw.Write(ziel);
                 foreach (float f in Erde) bw.Write(f);
                 foreach (double d in new[] { 0, 0, dz, 0, 0, rz, m }) bw.Write(d);
             }
@@ -41,6 +41,25 @@ namespace TordevikTests
             Assert.Equal(3657660.66, p[0], 4);
             Assert.Equal(255768.55, p[1], 4);
             Assert.Equal(5201382.11, p[2], 4);
+        }
+
+        [Fact]
+        public void DatumTwoLinksBelowTheRootIsReachedDownwards()
+        {
+            // Datum 1 shifts 10 m to the root 0, datum 2 another 1 m to datum 1.
+            DatumAnhaengen("Eins", 1, 10, 0, 0);
+            DatumAnhaengen("Zwei", 2, 1, 0, 0, 1);
+            double[] p = { 3657660.66, 255768.55, 5201382.11 };
+            Func<int, int, double[]> nach = (q, z) =>
+            {
+                System.Threading.Tasks.Task<string> t = System.Threading.Tasks.Task.Run(() => new Rech(Geozentrisch(q), Geozentrisch(z), false).Punkt(ref p, false, -1));
+                Assert.True(t.Wait(5000), "the datum path never ends");
+                Assert.Equal("", t.Result);
+                return (double[])p.Clone();
+            };
+            Assert.Equal(5201382.11 - 11, nach(0, 2)[2], 6);
+            Assert.Equal(5201382.11, nach(2, 0)[2], 6);
+            Assert.Equal(5201382.11 - 1, nach(1, 2)[2], 6);
         }
 
         [Fact]

@@ -26,9 +26,16 @@ namespace TordevikTests
             Assert.Equal(neu.Parameter, Position.Get("GMS").Parameter);
             Assert.False(Position.Add(neu, "GMS"));
 
+            // A system without parameters reads back without any; one that can't be written leaves nothing behind.
+            neu.Parameter = new double[0];
+            Assert.True(Position.Add(neu, "Ohne"));
+            neu.Parameter = null;
+            Assert.False(Position.Add(neu, "Kaputt"));
+            Assert.Empty(Position.Get("Ohne").Parameter);
+
             // A deactivated record keeps its place in the file but is left out of the names.
             using (FileStream fs = new FileStream(Position.datei, FileMode.Open)) fs.WriteByte(1);
-            Assert.Equal(new[] { "GMS" }, Position.GetNames());
+            Assert.Equal(new[] { "GMS", "Ohne" }, Position.GetNames());
         }
     }
 }

@@ -82,6 +82,10 @@ namespace TordevikTests
 
             double[] utm = Nach("UTM32", 9.5 * Grad, 49.8 * Grad, 150), tr = Nach("Trans", 9.5 * Grad, 49.8 * Grad, 150), soll = abb(utm);
             for (int i = 0; i < 3; i++) Assert.Equal(soll[i], tr[i], 0.001);
+            // And back from the fitted system to degrees.
+            Assert.Equal("", new Rech(Position.Get("Trans"), Grad0(), false).Punkt(ref tr, false, -1));
+            double[] anfang = { 9.5 * Grad, 49.8 * Grad, 150 };
+            for (int i = 0; i < 3; i++) Assert.Equal(anfang[i], tr[i], 1e-6);
         }
 
         [Fact]
@@ -98,6 +102,13 @@ namespace TordevikTests
             Assert.Equal(def.trans.Parameter[3], def.trans.Parameter[5], 9);
             Assert.Equal(def.trans.Parameter[4], def.trans.Parameter[6], 9);
             foreach (double r in v) Assert.Equal(0, r, 9);
+
+            // A source that stores north before east, without heights, hands both on to the fitted system.
+            position ne = Utm32();
+            ne.Typ |= PosTyp.LNY_BEX | PosTyp.no_hZ;
+            Assert.True(Position.Add(ne, "UTM32 NE"));
+            PosTyp typ = new Trans.Def(Zeile(200, 100, 10), new[] { "180", "150", "12" }, "UTM32 NE", 0, GeodEinheit.Rad, false).trans.Typ;
+            Assert.Equal(PosTyp.Trans | PosTyp.LNY_BEX | PosTyp.no_hZ, typ);
         }
 
         [Fact]

@@ -109,6 +109,21 @@ namespace TordevikTests
         }
 
         [Fact]
+        public void TMerc_AcrossTheAntimeridian()
+        {
+            // Central meridian 177°: 3.5° east of it, across 180°, mirrors 3.5° west of it.
+            double[] p = { 1, 0, G(177), 500000, 0, 0.9996, 0, 0, 0, 0 };
+            Steuerung s = Steuerung.None;
+            StringBuilder f = new StringBuilder(), z = new StringBuilder();
+            double lo = G(-179.5), bo = G(-40), lw = G(173.5), bw = G(-40), h = 0;
+            new TMerc(WGS84, p, false).Rech(ref lo, ref bo, ref h, ref f, ref z, ref s);
+            new TMerc(WGS84, p, false).Rech(ref lw, ref bw, ref h, ref f, ref z, ref s);
+            Assert.Equal(500000 - lw, lo - 500000, 3);
+            Assert.Equal(bw, bo, 3);
+            Assert.Equal("", f.ToString());
+        }
+
+        [Fact]
         public void Fehler_SetupAndCalculation()
         {
             Steuerung s = Steuerung.None;
