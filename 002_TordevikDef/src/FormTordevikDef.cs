@@ -822,12 +822,12 @@ namespace TordevikDef
                     label= new string[] { "" };
                     break;
             }
-            // The old dynamic controls are removed from the page before the lists are cleared,
-            // otherwise they would stay visible.
+            // The old dynamic controls are removed from the page and disposed before the lists
+            // are cleared, otherwise they would stay visible and keep their window handles.
             foreach (Label l in Prolabel)
-                this.tabPagePro.Controls.Remove(l);
+            { this.tabPagePro.Controls.Remove(l); l.Dispose(); }
             foreach (TextBox t in ProTextbox)
-                this.tabPagePro.Controls.Remove(t);
+            { this.tabPagePro.Controls.Remove(t); t.Dispose(); }
             Prolabel.Clear();
             ProTextbox.Clear();
             for (int i = 0; i < label.Length; i++)
@@ -1564,7 +1564,7 @@ namespace TordevikDef
                 else if (!noneditable)
                 {
                     Positionnamen.Add(textBoxPosName.Text.Trim());
-                    pos.ID = textBoxDatName.Text.Trim().GetHashCode();
+                    pos.ID = textBoxPosName.Text.Trim().GetHashCode();
                     bool change = true;
                     while (change)
                     {

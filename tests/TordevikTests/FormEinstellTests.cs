@@ -7,10 +7,11 @@ namespace TordevikTests
 {
     public class FormEinstellTests
     {
-        static FormEinstell Zeigen(Action<Form> aendern, string knopf, out object[] geladen)
+        static FormEinstell Zeigen(Action<Form> aendern, string knopf, out object[] geladen, string com = "COM3", int baud = 4800)
         {
-            FormEinstell f = new FormEinstell("COM3", 4800, true, 7, 1, true, 1.5F, 2, 2, 30);
+            FormEinstell f = new FormEinstell(com, baud, true, 7, 1, true, 1.5F, 2, 2, 30);
             object[] g = null;
+            Exception fehler = null;
             // After the form's own Load has filled the controls, note what they show, change them
             // and close.
             f.Load += (s, e) => f.BeginInvoke((Action)(() =>
@@ -21,10 +22,13 @@ namespace TordevikTests
                     C<ComboBox>(f, "comboBoxNachkomma").Text, C<ComboBox>(f, "comboBoxGeoidmeth").SelectedIndex,
                     C<TextBox>(f, "textBoxGeoidkorr").Text, C<NumericUpDown>(f, "numericUpDownSat").Value };
                 aendern(f);
-                ((Button)f.Controls.Find(knopf, true)[0]).PerformClick();
+                // An exception while closing leaves the dialog open; it is noted and the dialog cancelled.
+                try { ((Button)f.Controls.Find(knopf, true)[0]).PerformClick(); }
+                catch (Exception ex) { fehler = ex; f.DialogResult = DialogResult.Cancel; f.Close(); }
             }));
             f.ShowDialog();
             f.Dispose();
+            Assert.Null(fehler);
             geladen = g;
             return f;
         }
@@ -57,6 +61,10 @@ namespace TordevikTests
             FormEinstell ab = Zeigen(Aendern, "buttonCancel", out geladen);
             Assert.Equal(new object[] { "COM3", 4800, true, 7, 1, true, (sbyte)2, (byte)2, 1.5F, 30 },
                 new object[] { ab.Comport, ab.Baudrate, ab.Autotime, ab.TimeOut, ab.KursEinheit, ab.nmea, ab.nachkomma, ab.geoidmeth, ab.geoidkorr, ab.SatSnrRot });
+
+            // A first start has no port and no baud rate yet; OK without a choice keeps them.
+            FormEinstell erst = Zeigen(f => { }, "buttonOK", out geladen, "", 0);
+            Assert.Equal(new object[] { "", 0 }, new object[] { erst.Comport, erst.Baudrate });
         }
     }
 }

@@ -358,11 +358,12 @@ namespace IxviRio
 
 		private void FormEinstell_Closing(object sender, CancelEventArgs e)
 		{
-			// Cancel leaves every field at its constructor value.
+			// Cancel leaves every field at its constructor value, and so does OK for a port or
+			// baud rate that the lists don't hold and that was not chosen anew.
 			if(((Form)sender).DialogResult == DialogResult.OK)
 			{
-				Comport = this.comboBoxCom.SelectedItem.ToString();
-				Baudrate = Int32.Parse(this.comboBoxBaud.SelectedItem.ToString());
+				Comport = (this.comboBoxCom.SelectedItem ?? Comport).ToString();
+				Baudrate = Int32.Parse((this.comboBoxBaud.SelectedItem ?? Baudrate).ToString());
 				Autotime = this.checkBoxAutoTimeSet.Checked;
 				TimeOut = (int)this.numericUpDownTimeout.Value;
 				KursEinheit = this.comboBoxKurs.SelectedIndex;

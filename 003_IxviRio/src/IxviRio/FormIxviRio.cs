@@ -1332,6 +1332,9 @@ namespace IxviRio
 
         private void comboBoxSys_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // Like the datum list, this list is left without a selection while the menu handlers
+            // refill it.
+            if (comboBoxSys.SelectedIndex == -1) return;
             pos = TordevikLib.Position.Get(comboBoxSys.SelectedItem.ToString());
             // int.MaxValue as Datum marks a system that needs a datum chosen separately, so the
             // datum list is shown and the system list narrows to make room.
