@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading.Tasks;
 using TordevikLib;
 using Xunit;
 
@@ -52,7 +53,7 @@ namespace TordevikTests
             double[] p = { 3657660.66, 255768.55, 5201382.11 };
             Func<int, int, double[]> nach = (q, z) =>
             {
-                System.Threading.Tasks.Task<string> t = System.Threading.Tasks.Task.Run(() => new Rech(Geozentrisch(q), Geozentrisch(z), false).Punkt(ref p, false, -1));
+                Task<string> t = Task.Run(() => new Rech(Geozentrisch(q), Geozentrisch(z), false).Punkt(ref p, false, -1));
                 Assert.True(t.Wait(5000), "the datum path never ends");
                 Assert.Equal("", t.Result);
                 return (double[])p.Clone();
